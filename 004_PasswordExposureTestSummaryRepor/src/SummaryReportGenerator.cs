@@ -1,0 +1,38 @@
+using PasswordExposureTest.SummaryReport.Models;
+using PasswordExposureTest.SummaryReport.Repositories;
+using System.Collections.Generic;
+using DevExpress.XtraReports.UI;
+namespace PasswordExposureTest.SummaryReport
+{
+    /// <summary>
+    /// Produces the scan summary report from rows supplied by the repository.
+    /// </summary>
+    public class SummaryReportGenerator
+    {
+        #region Fields
+        private readonly IRepositorySummaryReport repository;
+        #endregion
+        #region Constructors
+        public SummaryReportGenerator(IRepositorySummaryReport repository)
+        {
+            this.repository = repository;
+        }
+        #endregion
+        #region Methods
+        public XtraReport Execute()
+        {
+            IList<SummaryReportModel> dataSource;
+            
+            dataSource = repository.GetDataSource();
+            XtraReport report = new ScanSummaryReport()
+            {
+                DataSource = dataSource,
+            };
+            // CreateDocument builds the pages from the data source now, so the returned report is
+            // ready to view or print without the caller triggering generation.
+            report.CreateDocument();
+            return report;
+        }
+        #endregion      
+    }
+}
