@@ -57,6 +57,7 @@ namespace PasswordExposureTest.Tests
 
             var data = new ExposedData(Assert.Single(replies));
             Assert.Equal(new[] { "ann@example.test", "bob#lee", "cy@sample.test" }, data.ExposedDataEntries.Keys.OrderBy(k => k));
+            Assert.Equal(2, manager.GetBreachInformation(Enumerable.Range(0, 81).Select(i => $"domain{i}.test").ToArray()).Length);
             Assert.Null(manager.GetBreachInformation(new string[0]));
         }
 

@@ -25,7 +25,7 @@ namespace PasswordExposureTest.Tests
               'identities': [
                 { 'email': 'Ann@Example.test', 'breaches': [
                   { 'name': 'old', 'description': 'Old', 'dataClasses': ['Passwords'], 'modifiedDate': '2015-03-01T00:00:00' },
-                  { 'name': 'shop', 'description': '<p>Bad guy stole <a href=""https://shop.test/b"">our passwords</a></p>',
+                  { 'name': 'shop', 'description': '<p>Bad guy stole<br><a href=""https://shop.test/b"">our passwords</a></p>',
                     'dataClasses': ['Email addresses', 'Names'], 'modifiedDate': '2019-06-15T10:30:00' } ] },
                 { 'firstName': 'Bob', 'lastName': 'Lee', 'breaches': [
                   { 'name': 'old', 'description': 'Old', 'dataClasses': ['Phone numbers'], 'modifiedDate': '2015-03-01T00:00:00' } ] },
@@ -47,7 +47,7 @@ namespace PasswordExposureTest.Tests
 
             var shop = data.GetBreachDescriptionAndTimeStamp("shop");
             Assert.Equal(new DateTime(2019, 6, 15, 10, 30, 0), shop.Item1);
-            Assert.Equal("Bad guy stole our passwords(https://shop.test/b)", shop.Item2);
+            Assert.Equal("Bad guy stole" + Environment.NewLine + "our passwords(https://shop.test/b)", shop.Item2);
             Assert.Null(data.GetBreachDescriptionAndTimeStamp("partial"));
         }
     }
