@@ -2,12 +2,13 @@
 # Starts the stub server (stubs/Server, a stand-in for the outside servers) on https://localhost:443 in the
 # background and writes its PID to stubs/server.pid. Makes a self-signed certificate for localhost with
 # openssl when there is none, and trusts it (update-ca-certificates; ca-certificates-mono hands it to Mono).
+# Each certificate gets a subject of its own, since Mono finds a trusted certificate by its subject.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 certs=$here/Server/certs
 if [ ! -f "$certs/localhost.crt" ]; then
   mkdir -p "$certs"
-  openssl req -x509 -newkey rsa:2048 -nodes -days 825 -subj /CN=localhost -addext subjectAltName=DNS:localhost \
+  openssl req -x509 -newkey rsa:2048 -nodes -days 825 -subj "/O=Stub server $(date +%s%N)/CN=localhost" -addext subjectAltName=DNS:localhost \
     -keyout "$certs/localhost.key" -out "$certs/localhost.crt" 2>/dev/null
   cp "$certs/localhost.crt" /usr/local/share/ca-certificates/password-exposure-test-stub.crt
   update-ca-certificates >/dev/null 2>&1
