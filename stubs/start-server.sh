@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts the stub server (stubs/Server, a stand-in for the outside servers) on https://localhost:443 in the
 # background and writes its PID to stubs/server.pid. Makes a self-signed certificate for localhost with
-# openssl when there is none, and trusts it (update-ca-certificates; ca-certificates-mono hands it to Mono).
+# openssl when there is none, and trusts it when it is not the one trusted already (update-ca-certificates;
+# ca-certificates-mono hands it to Mono).
 # Each certificate gets a subject of its own, since Mono finds a trusted certificate by its subject.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
@@ -10,7 +11,10 @@ if [ ! -f "$certs/localhost.crt" ]; then
   mkdir -p "$certs"
   openssl req -x509 -newkey rsa:2048 -nodes -days 825 -subj "/O=Stub server $(date +%s%N)/CN=localhost" -addext subjectAltName=DNS:localhost \
     -keyout "$certs/localhost.key" -out "$certs/localhost.crt" 2>/dev/null
-  cp "$certs/localhost.crt" /usr/local/share/ca-certificates/password-exposure-test-stub.crt
+fi
+trusted=/usr/local/share/ca-certificates/password-exposure-test-stub.crt
+if ! cmp -s "$certs/localhost.crt" "$trusted"; then
+  cp "$certs/localhost.crt" "$trusted"
   update-ca-certificates >/dev/null 2>&1
 fi
 dotnet build "$here/Server" -nologo -v q >/dev/null
