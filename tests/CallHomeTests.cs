@@ -39,8 +39,11 @@ namespace PasswordExposureTest.Tests
         public void SendReportIsAcceptedWithTheConfiguredKey()
         {
             var report = new ScanReportModel { AccountsCount = 3, Time = "2026-12-13 10:00:00" };
-            Assert.True(new CallHomeManager(Settings()).SendReport(report));
+            var manager = new CallHomeManager(Settings());
+            Assert.True(manager.SendReport(report));
             Assert.Equal("unlicensed-key", report.Key);
+            var sends = Task.Run(() => Enumerable.Range(0, 3).All(i => manager.SendReport(report)));
+            Assert.True(sends.Wait(20000) && sends.Result);
         }
 
         [Fact]
@@ -70,6 +73,13 @@ namespace PasswordExposureTest.Tests
 
             Assert.Null(manager.GetBreachInformation(new[] { "example.test" }));
             Assert.Single(errors);
+
+            var misnamed = new CallHomeManager(Settings("https://localhost"));
+            var call = Task.Run(() => misnamed.GetBreachInformation(new[] { "example.test" }));
+            bool ended = call.Wait(20000);
+            misnamed.Abort();
+            Assert.True(ended);
+            Assert.Null(call.Result);
         }
 
         [Fact]

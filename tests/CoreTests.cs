@@ -50,5 +50,19 @@ namespace PasswordExposureTest.Tests
             Assert.Equal("Bad guy stole" + Environment.NewLine + "our passwords(https://shop.test/b)", shop.Item2);
             Assert.Null(data.GetBreachDescriptionAndTimeStamp("partial"));
         }
+
+        [Fact]
+        public void ExposedDataJoinsAnIdentityListedTwice()
+        {
+            var data = new ExposedData(Deserialize(@"{ 'identities': [
+                { 'firstName': 'Ann', 'lastName': 'Lee', 'breaches': [
+                  { 'name': 'new', 'description': 'New', 'dataClasses': ['Passwords'], 'modifiedDate': '2020-01-01T00:00:00' } ] },
+                { 'firstName': 'ANN', 'lastName': 'lee', 'breaches': [
+                  { 'name': 'old', 'description': 'Old', 'dataClasses': ['Email addresses'], 'modifiedDate': '2010-01-01T00:00:00' } ] },
+                { 'email': 'cy@example.test', 'pages': [ 'https://paste.test/1' ] } ] }"));
+
+            Assert.Equal(2, data.TotalEntries);
+            Assert.Equal(Tuple.Create(BreachCategories.Password | BreachCategories.Email, "new"), data.ExposedDataEntries["ann#lee"]);
+        }
     }
 }

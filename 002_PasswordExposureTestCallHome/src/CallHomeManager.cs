@@ -182,6 +182,7 @@ namespace PasswordExposureTest.CallHome
                 var response = (HttpWebResponse)request.GetResponse();
                 // Only 202 counts as success; a 200 returns false.
                 isValid = response.StatusCode == HttpStatusCode.Accepted;
+                response.Close();
             }
             catch (Exception ex)
             {
@@ -208,6 +209,7 @@ namespace PasswordExposureTest.CallHome
 
                 var response = (HttpWebResponse)request.GetResponse();
                 result = response.StatusCode == HttpStatusCode.NoContent;
+                response.Close();
             }
             catch (Exception ex)
             {
@@ -284,6 +286,7 @@ namespace PasswordExposureTest.CallHome
                             jsonObjects.Add(serializer.Deserialize(sr, typeof(object)));
                         }
                     }
+                    response.Close();
                     // The step advances even when the status is not OK, so that batch is skipped
                     // without any result being added.
                     last += step;
@@ -303,9 +306,15 @@ namespace PasswordExposureTest.CallHome
                     LogManager.Instance.InfoFormat("Timeout expired getting breach data: {0}, step:{1}, index:{2}", e.Message, step, last);
                     // A WebException whose message contains "(504)", or any other exception type,
                     // lands here: the batch is retried from the same index with half the size.
-                    // Example: 80 becomes 40, then 20. Once the step reaches 0, last no longer
-                    // advances and the loop only ends on abort or another error.
+                    // Example: 80 becomes 40, then 20. Once the step reaches 0 there is no batch left
+                    // to retry, so the retrieval stops as on any other error.
                     step = step / 2;
+                    if (step == 0)
+                    {
+                        CommunicationError?.Invoke(this, e);
+                        jsonObjects = null;
+                        break;
+                    }
                 }
             } while (last < domains.Length);
             RetrievalCompleted?.Invoke(this, EventArgs.Empty);
@@ -327,9 +336,9 @@ namespace PasswordExposureTest.CallHome
             try
             {
                 LogManager.Instance.Info($"Starting EEC data retrieval for {domain}");
-                // Only trailing backslashes are trimmed, and the scheme is added here, so the
-                // setting must be a bare host.
-                var eecUrl = settings.EecUrl.TrimEnd('\\');
+                // Trailing slashes and backslashes are trimmed, and the scheme is added here, so
+                // the setting must be a bare host.
+                var eecUrl = settings.EecUrl.TrimEnd('\\', '/');
                 var body = $"{{\"domain\":\"{domain}\"}}";
                 var endpoint = $"https://{eecUrl}/v1/analysis";
                 var response = QueryEECServer(endpoint, "POST", body);

@@ -191,10 +191,21 @@ namespace PasswordExposureTest.Core
             // exposed identities.
             if (breachCategoriesAndBreachIdsTuple != null)
             {
-                // Add throws on a duplicate key, so two identities that differ only in letter
-                // case, or a repeated e-mail, abort the rest of the parse in the constructor's
-                // catch.
-                exposedDataEntries.Add(identityKey.ToLowerInvariant(), breachCategoriesAndBreachIdsTuple);
+                // Two identities that differ only in letter case, or a repeated e-mail, are one
+                // entry with the categories of both and the later of their latest breaches.
+                string key = identityKey.ToLowerInvariant();
+                Tuple<BreachCategories, string> earlier;
+                if (exposedDataEntries.TryGetValue(key, out earlier))
+                {
+                    string latestBreachId = breachCategoriesAndBreachIdsTuple.Item2;
+                    if (latestBreachId == null || (earlier.Item2 != null
+                            && GetBreachDescriptionAndTimeStamp(earlier.Item2).Item1 > GetBreachDescriptionAndTimeStamp(latestBreachId).Item1))
+                    {
+                        latestBreachId = earlier.Item2;
+                    }
+                    breachCategoriesAndBreachIdsTuple = new Tuple<BreachCategories, string>(earlier.Item1 | breachCategoriesAndBreachIdsTuple.Item1, latestBreachId);
+                }
+                exposedDataEntries[key] = breachCategoriesAndBreachIdsTuple;
             }
         }
 

@@ -20,7 +20,6 @@ namespace PasswordExposureTest.Core
       var empty = new Regex(@"(>|$)(\W|\n|\r)+<", RegexOptions.Multiline);
 
       var text = htmlString;
-      text = WebUtility.HtmlDecode(text);
       // Replace <a href> to Link text (URL)
       text = ProcessAnchors(text);
       // Collapses whitespace or non-word runs between a tag end and the next tag so those runs do
@@ -28,7 +27,8 @@ namespace PasswordExposureTest.Core
       text = empty.Replace(text, "><");
       text = lb.Replace(text, Environment.NewLine);
       text = tag.Replace(text, string.Empty);
-      return text;
+      // Entities are decoded once the tags are gone, so an encoded '<' stays text.
+      return WebUtility.HtmlDecode(text);
     }
 
     private static string ProcessAnchors(string text)
