@@ -1,24 +1,8 @@
 namespace PasswordExposureTest.Core {
 	#region Using Directives
 
-	#region Using Directives
-
-	#region Using Directives
-
-	#region Using Directives
-
-	#region Using Directives
-
 	using Enums;
 	using Models;
-
-	#endregion
-
-	#endregion
-
-	#endregion
-
-	#endregion
 
 	#endregion
 
@@ -29,22 +13,10 @@ namespace PasswordExposureTest.Core {
 
 		#region Public Properties
 
-		#region Public Properties
-
-		#region Public Properties
-
-		#region Public Properties
-
 		/// <summary>
 		/// Settable by the raiser; may be null or empty.
 		/// </summary>
 		public string ErrorMessage { get; set; }
-
-		#endregion
-
-		#endregion
-
-		#endregion
 
 		#endregion
 
