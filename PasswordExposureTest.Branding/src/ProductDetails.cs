@@ -47,8 +47,8 @@ namespace PasswordExposureTest.Branding
         /// </summary>
         public string GetProductName()
         {
-            string publisher = (Microsoft.Win32.Registry.GetValue(Microsoft.Win32.Registry.LocalMachine + RegistryKeyPath, "Product", string.Empty))?.ToString();
-            if (!string.IsNullOrEmpty(publisher)) return publisher;
+            string productName = (Microsoft.Win32.Registry.GetValue(Microsoft.Win32.Registry.LocalMachine + RegistryKeyPath, "Product", string.Empty))?.ToString();
+            if (!string.IsNullOrEmpty(productName)) return productName;
             return "Password Exposure Test";
         }
 
