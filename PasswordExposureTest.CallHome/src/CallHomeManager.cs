@@ -258,22 +258,22 @@ namespace PasswordExposureTest.CallHome
 
                     using (StreamWriter sw = new StreamWriter(request.GetRequestStream()))
                     {
-                        StringBuilder request_builder = new StringBuilder();
+                        StringBuilder requestBuilder = new StringBuilder();
 
-                        request_builder.Append("[");
+                        requestBuilder.Append("[");
                         for (var i = last; i < last + step && i < domains.Length; i++)
                         {
-                            request_builder.Append("\"" + domains[i] + "\",");
+                            requestBuilder.Append("\"" + domains[i] + "\",");
                         }
 
                         // Each domain is written with a trailing comma, so this appends a second
                         // comma and the Replace below removes the ",," pair. Example: ["a","b",,]
                         // becomes ["a","b"]. An empty batch gives [,] which becomes [].
-                        request_builder.Append(",]"); // also remove last entry generated before
-                        var request_builder_string = request_builder.ToString().Replace(",,", string.Empty);
-                        sw.Write(request_builder_string);
+                        requestBuilder.Append(",]"); // also remove last entry generated before
+                        var requestBody = requestBuilder.ToString().Replace(",,", string.Empty);
+                        sw.Write(requestBody);
 
-                        LogManager.Instance.InfoFormat("Getting breach info for {0}", request_builder_string);
+                        LogManager.Instance.InfoFormat("Getting breach info for {0}", requestBody);
                     }
 
                     var response = (HttpWebResponse)request.GetResponse();
@@ -387,10 +387,10 @@ namespace PasswordExposureTest.CallHome
                     request.Headers["Authorization"] = "Bearer " + communicationToken;
                     if (!string.IsNullOrEmpty(body))
                     {
-                        using (var streamWriter = request.GetRequestStream())
+                        using (var requestStream = request.GetRequestStream())
                         {
-                            var byte1 = Encoding.ASCII.GetBytes(body);
-                            streamWriter.Write(byte1, 0, byte1.Length);
+                            var bodyBytes = Encoding.ASCII.GetBytes(body);
+                            requestStream.Write(bodyBytes, 0, bodyBytes.Length);
                         }
                     }
 
