@@ -21,12 +21,9 @@ namespace PasswordExposureTest.SummaryReport
         #region Methods
         public XtraReport Execute()
         {
-            IList<SummaryReportModel> dataSource;
-            
-            dataSource = repository.GetDataSource();
             XtraReport report = new ScanSummaryReport()
             {
-                DataSource = dataSource,
+                DataSource = repository.GetDataSource(),
             };
             // CreateDocument builds the pages from the data source now, so the returned report is
             // ready to view or print without the caller triggering generation.

@@ -21,11 +21,10 @@ namespace PasswordExposureTest.SummaryReport.Repositories
         /// </summary>
         public IList<SummaryReportModel> GetDataSource()
         {
-            IList<SummaryReportModel> datasource = new List<SummaryReportModel>
+            return new List<SummaryReportModel>
             {
                 new SummaryReportModel(scanResults)
             };
-            return datasource;
         }
     }
 }
