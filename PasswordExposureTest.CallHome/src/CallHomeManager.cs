@@ -158,7 +158,7 @@ namespace PasswordExposureTest.CallHome
         public bool SendReport(ScanReportModel report)
         {
             SendReportStarted?.Invoke(this, EventArgs.Empty);
-            bool isValid = false;
+            bool isAccepted = false;
 
             try
             {
@@ -181,7 +181,7 @@ namespace PasswordExposureTest.CallHome
 
                 var response = (HttpWebResponse)request.GetResponse();
                 // Only 202 counts as success; a 200 returns false.
-                isValid = response.StatusCode == HttpStatusCode.Accepted;
+                isAccepted = response.StatusCode == HttpStatusCode.Accepted;
                 response.Close();
             }
             catch (Exception ex)
@@ -190,7 +190,7 @@ namespace PasswordExposureTest.CallHome
             }
 
             SendReportCompleted?.Invoke(this, EventArgs.Empty);
-            return isValid;
+            return isAccepted;
         }
 
         /// <summary>
