@@ -1,6 +1,4 @@
-using PasswordExposureTest.SummaryReport.Models;
 using PasswordExposureTest.SummaryReport.Repositories;
-using System.Collections.Generic;
 using DevExpress.XtraReports.UI;
 namespace PasswordExposureTest.SummaryReport
 {
